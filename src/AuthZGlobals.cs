@@ -34,7 +34,7 @@ namespace Microsoft.ElvoTra.CISF.Security.AuthZServices
                 {
                     // Names are the field names, so the list is ordered by name, not declaration
                     // order.
-                    keyValuePairs.Add(field.Name, ((TValues)field.GetValue(typeof(TDerived))));
+                    keyValuePairs.Add(field.Name, (TValues)field.GetValue(null));
                 }
             }
         }
