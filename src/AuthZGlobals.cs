@@ -125,8 +125,7 @@ namespace Microsoft.ElvoTra.CISF.Security.AuthZServices
             string[] nameParts = new string[2];
             nameParts[0] = "";
 
-            char[] delimit = { '\\' };
-            string[] nameFragments = name.Split(delimit);
+            string[] nameFragments = name.Split('\\');
 
             if (nameFragments.Length == 1)
             {
