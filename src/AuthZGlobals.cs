@@ -123,18 +123,18 @@ namespace Microsoft.ElvoTra.CISF.Security.AuthZServices
         public static string[] ParseName(string name)
         {
             string[] nameParts = new string[2];
-            nameParts[0] = "";
+            nameParts[(int)NamePart.Domain] = "";
 
             string[] nameFragments = name.Split('\\');
 
             if (nameFragments.Length == 1)
             {
-                nameParts[1] = nameFragments[0];
+                nameParts[(int)NamePart.sAMAccountName] = nameFragments[0];
             }
             else if (nameFragments.Length > 1)
             {
-                nameParts[0] = nameFragments[0];
-                nameParts[1] = nameFragments[1];
+                nameParts[(int)NamePart.Domain] = nameFragments[0];
+                nameParts[(int)NamePart.sAMAccountName] = nameFragments[1];
             }
             else
             {
